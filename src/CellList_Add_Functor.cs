@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CFEthNetworkUiWpfDataModel;
+using std;
 
 internal partial class CellList_Add_Functor
 {
@@ -17,5 +18,13 @@ internal partial class CellList_Add_Functor
 	public unsafe InvalidDataAction GetAction()
 	{
 		return Add;
+	}
+
+	/// <summary>
+	/// Adds the row and the message of one cell in error.
+	/// </summary>
+	public unsafe void Add(CppString* aErrorMsg, bool aIsPredefinedMsg, CppString* aDeviceName, int aRowId, EditableProperty aEditableProperty, bool isEditable)
+	{
+		mCellList.Add(new KeyValuePair<int, string>(aRowId, Module1.MessageText(aErrorMsg, aIsPredefinedMsg)));
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using CFEthNetworkUiWpfDataModel;
 
 internal struct DeviceIdChecker
@@ -15,5 +16,10 @@ internal struct DeviceIdChecker
 	public bool Check(IDevice aDevice)
 	{
 		return aDevice.Id == mId;
+	}
+
+	public Predicate<IDevice> GetPredicate()
+	{
+		return Check;
 	}
 }

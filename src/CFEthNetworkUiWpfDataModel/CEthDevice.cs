@@ -6,6 +6,10 @@ namespace CFEthNetworkUiWpfDataModel
 	/// </summary>
 	internal class CEthDevice : DeviceBase
 	{
+		public CEthDevice(string aId) : base(aId)
+		{
+		}
+
 		public override string Type
 		{
 			get
@@ -22,6 +26,32 @@ namespace CFEthNetworkUiWpfDataModel
 				default:
 					return Resources.GetString("Device");
 				}
+			}
+		}
+
+		/// <summary>
+		/// A plain device's values are not edited: this setter and the routing ones change
+		/// nothing.
+		/// </summary>
+		public override EthAddressStruct[] IP_Address
+		{
+			get
+			{
+				return CNetRoot.GetAddresses(Id, NetMgrPropertyName.ePropertyIPAddress);
+			}
+			set
+			{
+			}
+		}
+
+		public override EthAddressStruct[] SubnetMask
+		{
+			get
+			{
+				return CNetRoot.GetAddresses(Id, NetMgrPropertyName.ePropertySubnetMask);
+			}
+			set
+			{
 			}
 		}
 
@@ -51,6 +81,14 @@ namespace CFEthNetworkUiWpfDataModel
 			}
 		}
 
+		public override string ParentId
+		{
+			get
+			{
+				return CNetRoot.GetValue<string>(Id, NetMgrPropertyName.ePropertyParentID);
+			}
+		}
+
 		public override bool IsScanner
 		{
 			get
@@ -73,6 +111,9 @@ namespace CFEthNetworkUiWpfDataModel
 			{
 				return false;
 			}
+			set
+			{
+			}
 		}
 
 		public override string RouterId
@@ -80,6 +121,9 @@ namespace CFEthNetworkUiWpfDataModel
 			get
 			{
 				return "";
+			}
+			set
+			{
 			}
 		}
 
@@ -96,6 +140,20 @@ namespace CFEthNetworkUiWpfDataModel
 			get
 			{
 				return false;
+			}
+		}
+
+		public override EthAddressStruct IPAddressDevice
+		{
+			set
+			{
+			}
+		}
+
+		public override EthAddressStruct IPAddressExtended
+		{
+			set
+			{
 			}
 		}
 

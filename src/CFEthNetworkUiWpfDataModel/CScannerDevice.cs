@@ -6,6 +6,10 @@ namespace CFEthNetworkUiWpfDataModel
 	/// </summary>
 	internal class CScannerDevice : ScannerDeviceBase
 	{
+		public CScannerDevice(string aId) : base(aId)
+		{
+		}
+
 		public override string Type
 		{
 			get
@@ -21,6 +25,25 @@ namespace CFEthNetworkUiWpfDataModel
 				default:
 					return Resources.GetString("Scanner");
 				}
+			}
+		}
+
+		/// <summary>
+		/// The configured and the current address, in that order.
+		/// </summary>
+		public override EthAddressStruct[] SNMP_Address
+		{
+			get
+			{
+				return CNetRoot.GetAddresses(Id, NetMgrPropertyName.ePropertySNMPAddress, NetMgrPropertyName.ePropertySNMPAddressCurrent);
+			}
+		}
+
+		public override EthAddressStruct[] NTP_Server_Address
+		{
+			get
+			{
+				return CNetRoot.GetAddresses(Id, NetMgrPropertyName.ePropertyNTPServerAddress, NetMgrPropertyName.ePropertyNTPServerAddressCurrent);
 			}
 		}
 
@@ -47,6 +70,83 @@ namespace CFEthNetworkUiWpfDataModel
 			get
 			{
 				return true;
+			}
+		}
+
+		public override bool IsIsolated
+		{
+			get
+			{
+				return CNetRoot.GetFlag(Id, NetMgrPropertyName.ePropertyIsIsolated);
+			}
+		}
+
+		public override bool HasRoutingFunction
+		{
+			get
+			{
+				return CNetRoot.GetFlag(Id, NetMgrPropertyName.ePropertyHasRoutingFunction);
+			}
+		}
+
+		public override bool HasExtendedRoutingFunction
+		{
+			get
+			{
+				return CNetRoot.GetFlag(Id, NetMgrPropertyName.ePropertyHasExtendedRoutingFunction);
+			}
+		}
+
+		public override bool CanBeRouted
+		{
+			get
+			{
+				return CNetRoot.GetFlag(Id, NetMgrPropertyName.ePropertyCanBeRouted);
+			}
+		}
+
+		/// <summary>
+		/// A plain scanner's values are not edited: these setters change nothing.
+		/// </summary>
+		public override EthAddressStruct[] IP_Address
+		{
+			set
+			{
+			}
+		}
+
+		public override EthAddressStruct[] SubnetMask
+		{
+			set
+			{
+			}
+		}
+
+		public override bool IsRouted
+		{
+			set
+			{
+			}
+		}
+
+		public override string RouterId
+		{
+			set
+			{
+			}
+		}
+
+		public override EthAddressStruct IPAddressDevice
+		{
+			set
+			{
+			}
+		}
+
+		public override EthAddressStruct IPAddressExtended
+		{
+			set
+			{
 			}
 		}
 	}

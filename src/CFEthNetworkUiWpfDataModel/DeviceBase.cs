@@ -38,9 +38,9 @@ namespace CFEthNetworkUiWpfDataModel
 			}
 		}
 
-		public abstract EthAddressStruct[] IP_Address { set; }
+		public abstract EthAddressStruct[] IP_Address { get; set; }
 
-		public abstract EthAddressStruct[] SubnetMask { set; }
+		public abstract EthAddressStruct[] SubnetMask { get; set; }
 
 		public abstract EthAddressStruct[] SNMP_Address { get; }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using std;
 
 namespace CFEthNetworkUiWpfDataModel
 {
@@ -60,6 +61,40 @@ namespace CFEthNetworkUiWpfDataModel
                 _DeviceFlatten.AddRange(_TreeNode.Flatten());
             }
             return _DeviceFlatten;
+        }
+
+        /// <summary>
+        /// Calls the action once for each invalid cell of each editable device; a device's row id
+        /// is its index in the list.
+        /// </summary>
+        public static unsafe void ForEach(this List<IDevice> aDevices, InvalidDataAction aAction)
+        {
+            for (int _RowId = 0; _RowId < aDevices.Count; _RowId++)
+            {
+                IEditableDevice _EditableDevice = aDevices[_RowId] as IEditableDevice;
+                if (_EditableDevice == null)
+                {
+                    continue;
+                }
+
+                CppString _DeviceName;
+                Module1.bdg(&_DeviceName, false, 0u);
+                fixed (char* _Name = aDevices[_RowId].Name)
+                {
+                    Module1.assign(&_DeviceName, _Name);
+                }
+
+                for (int _Property = 0; _Property <= (int)EditableProperty.Identifier; _Property++)
+                {
+                    ValidationResult _Result;
+                    if (!_EditableDevice.IsDataValid(&_Result, _Property)->mIsValid)
+                    {
+                        aAction(&_Result.mMessage, _Result.mIsPredefinedMsg, &_DeviceName, _RowId, (EditableProperty)_Property, aDevices[_RowId].IsEditable);
+                    }
+                    CppString.Destroy(&_Result.mMessage);
+                }
+                CppString.Destroy(&_DeviceName);
+            }
         }
     }
 }

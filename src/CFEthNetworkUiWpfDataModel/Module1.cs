@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Resources;
 using System.Runtime.InteropServices;
 
 namespace CFEthNetworkUiWpfDataModel
@@ -70,6 +71,14 @@ namespace CFEthNetworkUiWpfDataModel
 
     public static partial class Resources
     {
+        private static readonly ResourceManager sResourceManager =
+            new ResourceManager("CFEthNetworkUiWpfDataModel.Strings", typeof(Resources).Assembly);
+
+        private static string LoadResourceString(string aKey)
+        {
+            return sResourceManager.GetString(aKey);
+        }
+
         public static string GetString(string aKey)
         {
             return LoadResourceString(aKey);
@@ -452,7 +461,7 @@ namespace CFEthNetworkUiWpfDataModel
         /// </summary>
         public static void CancelModifications()
         {
-            foreach (IDevice lDevice in sDeviceCollection.ToDevices())
+            foreach (IDevice lDevice in sDeviceCollection.Flatten())
             {
                 var lEditableDevice = lDevice as IEditableDevice;
                 if (lEditableDevice != null && lEditableDevice.HasModifiedData())
@@ -466,7 +475,7 @@ namespace CFEthNetworkUiWpfDataModel
 
         public static void RedoModifications()
         {
-            foreach (IDevice lDevice in sDeviceCollection.ToDevices())
+            foreach (IDevice lDevice in sDeviceCollection.Flatten())
             {
                 var lEditableDevice = lDevice as IEditableDevice;
                 if (lEditableDevice != null)
@@ -494,7 +503,7 @@ namespace CFEthNetworkUiWpfDataModel
             {
                 List<KeyValuePair<int, string>> lIdsMessagesList = new List<KeyValuePair<int, string>>();
 
-                var lDevicesList = sDeviceCollection.ToDevices();
+                var lDevicesList = sDeviceCollection.Flatten();
 
                 var lCellListAddFunctorObject = new CellList_Add_Functor(lIdsMessagesList);
 
