@@ -49,7 +49,7 @@ namespace CFEthNetworkUiWpfDataModel
 
         static LangExt()
         {
-            sCodeNames = new string[6];
+            sCodeNames = new string[7];
 
             sCodeNames[0] = "en";
             sCodeNames[1] = "fr";
@@ -58,7 +58,7 @@ namespace CFEthNetworkUiWpfDataModel
             sCodeNames[4] = "it";
             sCodeNames[5] = "zh-CN";
 
-            sIds = new int[6];
+            sIds = new int[7];
 
             sIds[0] = 1033;
             sIds[1] = 1036;
