@@ -44,23 +44,19 @@ namespace CFEthNetworkUiWpfDataModel
 			}
 		}
 
-		public override unsafe EthAddressStruct IPAddressDevice
+		public override EthAddressStruct IPAddressDevice
 		{
 			set
 			{
-				TakeBackup();
-				EthAddressStruct.op_Explicit((EthAddress*)(mData->mEdited.mValues + 1), value);
-				WriteValues();
+				EditAddress(1, value);
 			}
 		}
 
-		public override unsafe EthAddressStruct IPAddressExtended
+		public override EthAddressStruct IPAddressExtended
 		{
 			set
 			{
-				TakeBackup();
-				EthAddressStruct.op_Explicit((EthAddress*)(mData->mEdited.mValues + 2), value);
-				WriteValues();
+				EditAddress(2, value);
 			}
 		}
 
@@ -72,6 +68,13 @@ namespace CFEthNetworkUiWpfDataModel
 		public unsafe ValidationResult* CommitChanges(ValidationResult* aResult)
 		{
 			return Module1.CommitDevice(aResult, this, Id);
+		}
+
+		private unsafe void EditAddress(int aIndex, EthAddressStruct aValue)
+		{
+			TakeBackup();
+			EthAddressStruct.op_Explicit((EthAddress*)(mData->mEdited.mValues + aIndex), aValue);
+			WriteValues();
 		}
 
 		private unsafe void TakeBackup()
