@@ -63,8 +63,7 @@ namespace CFEthNetworkUiWpfDataModel
 				SubnetMask = base.SubnetMask;
 				break;
 			case 2:
-				EthAddressStruct gatewayAddress = base.GatewayAddress;
-				GatewayAddress = gatewayAddress;
+				GatewayAddress = base.GatewayAddress;
 				break;
 			case 3:
 				Identifier = base.Identifier;

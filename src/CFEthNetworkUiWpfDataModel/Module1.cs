@@ -261,8 +261,7 @@ namespace CFEthNetworkUiWpfDataModel
 
         public void Traverse(Action<T> action)
         {
-            var value = mValue;
-            action(value);
+            action(mValue);
             foreach (var child in mChildren)
             {
                 child.Traverse(action);
@@ -294,9 +293,7 @@ namespace CFEthNetworkUiWpfDataModel
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Any(Predicate<T> aPredicate)
         {
-            var value = mValue;
-
-            if (aPredicate(value))
+            if (aPredicate(mValue))
             {
                 return true;
             }
@@ -317,9 +314,7 @@ namespace CFEthNetworkUiWpfDataModel
         /// </summary>
         public TreeNode<T> Find(Predicate<T> aPredicate)
         {
-            var value = mValue;
-
-            if (aPredicate(value))
+            if (aPredicate(mValue))
             {
                 return this;
             }
@@ -376,9 +371,7 @@ namespace CFEthNetworkUiWpfDataModel
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool HasTopoAddress(TreeNode<IDevice> aDeviceNode)
         {
-            TopoAddressStruct lTopoAddress = aDeviceNode.Value.TopoAddress;
-
-            return lTopoAddress.BusAddress >= 0;
+            return aDeviceNode.Value.TopoAddress.BusAddress >= 0;
         }
 
         public static void Release(IDevice aDevice)
@@ -394,10 +387,7 @@ namespace CFEthNetworkUiWpfDataModel
     {
         public virtual int Compare(TreeNode<IDevice> aDeviceNode1, TreeNode<IDevice> aDeviceNode2)
         {
-            TopoAddressStruct lTopoAddress2 = aDeviceNode2.Value.TopoAddress;
-            TopoAddressStruct lTopoAddress1 = aDeviceNode1.Value.TopoAddress;
-
-            return lTopoAddress1.CompareTo(lTopoAddress2);
+            return aDeviceNode1.Value.TopoAddress.CompareTo(aDeviceNode2.Value.TopoAddress);
         }
     }
 
@@ -610,28 +600,23 @@ namespace CFEthNetworkUiWpfDataModel
         [return: MarshalAs(UnmanagedType.U1)]
         private static bool RemoveDevice(string aDeviceId)
         {
-            TreeNode<IDevice> lCurrent;
-            bool lResult;
+            bool lResult = false;
 
             TreeNode<IDevice> lDeviceNode = GetDeviceNode(aDeviceId);
 
-            lResult = false;
-
             foreach (var lTreeNode in sDeviceCollection)
             {
-                lCurrent = lTreeNode;
-
                 // A root is removed from the list directly. Leaving the loop at once matters,
                 // because the list has just been modified during its enumeration.
-                if (lCurrent == lDeviceNode)
+                if (lTreeNode == lDeviceNode)
                 {
-                    lResult = sDeviceCollection.Remove(lCurrent);
+                    lResult = sDeviceCollection.Remove(lTreeNode);
 
-                    lCurrent.Value?.Dispose();
+                    lTreeNode.Value?.Dispose();
                     break;
                 }
 
-                if (lCurrent.Remove(lDeviceNode))
+                if (lTreeNode.Remove(lDeviceNode))
                 {
                     lResult = true;
 
