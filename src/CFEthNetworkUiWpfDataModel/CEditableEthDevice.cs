@@ -49,23 +49,23 @@ namespace CFEthNetworkUiWpfDataModel
 		}
 
 		/// <summary>
-		/// 0 is IP address, 1 subnet mask, 2 gateway, 3 identifier. Any other value does nothing.
+		/// The property is numbered as EditableProperty numbers it. Any other value does nothing.
 		/// Each case writes the current value back through this class's setter.
 		/// </summary>
 		public void UpdateData(int aEditableProperty)
 		{
-			switch (aEditableProperty)
+			switch ((EditableProperty)aEditableProperty)
 			{
-			case 0:
+			case EditableProperty.IPAddress:
 				IP_Address = base.IP_Address;
 				break;
-			case 1:
+			case EditableProperty.SubnetMask:
 				SubnetMask = base.SubnetMask;
 				break;
-			case 2:
+			case EditableProperty.Gateway:
 				GatewayAddress = base.GatewayAddress;
 				break;
-			case 3:
+			case EditableProperty.Identifier:
 				Identifier = base.Identifier;
 				break;
 			}
