@@ -83,11 +83,11 @@ internal static unsafe partial class Module1
 
 	private static ref int Size(CppString* target)
 	{
-		return ref *(int*)((long)target + 16L);
+		return ref *(int*)((byte*)target + 16);
 	}
 
 	private static ref int Capacity(CppString* target)
 	{
-		return ref *(int*)((long)target + 20L);
+		return ref *(int*)((byte*)target + 20);
 	}
 }

@@ -15,8 +15,8 @@ namespace std
 		[SpecialName]
 		public unsafe static void CopyFrom(CppString* target, CppString* source)
 		{
-			*(int*)((long)target + 16L) = 0;
-			*(int*)((long)target + 20L) = 0;
+			*(int*)((byte*)target + 16) = 0;
+			*(int*)((byte*)target + 20) = 0;
 			Module1.bdg(target, false, 0u);
 			Module1.bde(target, source, 0u, uint.MaxValue);
 		}
