@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using std;
 
@@ -17,18 +16,14 @@ namespace CFEthNetworkUiWpfDataModel
         /// </summary>
         public static void SortByTopoAddressOrIPAddress(this List<TreeNode<IDevice>> aDeviceCollection)
         {
-            Predicate<TreeNode<IDevice>> _Predicate = new Predicate<TreeNode<IDevice>>(IDeviceExt.HasTopoAddress);
-            List<TreeNode<IDevice>> _DevicesHaveTopoAddress = aDeviceCollection.FindAll(_Predicate);
+            List<TreeNode<IDevice>> _DevicesHaveTopoAddress = aDeviceCollection.FindAll(IDeviceExt.HasTopoAddress);
             if (_DevicesHaveTopoAddress.Count == aDeviceCollection.Count)
             {
-                DeviceNodeCompareByTopoAddress _DeviceCompare = new DeviceNodeCompareByTopoAddress();
-                aDeviceCollection.Sort(_DeviceCompare);
-                
+                aDeviceCollection.Sort(new DeviceNodeCompareByTopoAddress());
             }
             else
             {
-                DeviceNodeCompareByIPAddress _DeviceCompare = new DeviceNodeCompareByIPAddress();
-                aDeviceCollection.Sort(_DeviceCompare);
+                aDeviceCollection.Sort(new DeviceNodeCompareByIPAddress());
             }
         }
 
@@ -38,13 +33,10 @@ namespace CFEthNetworkUiWpfDataModel
         /// </summary>
         public static void SortByTopoAddress(this List<TreeNode<IDevice>> aDeviceCollection)
         {
-            Predicate<TreeNode<IDevice>> _Predicate = new Predicate<TreeNode<IDevice>>(IDeviceExt.HasTopoAddress);
-            List<TreeNode<IDevice>> _DevicesHaveTopoAddress = aDeviceCollection.FindAll(_Predicate);
+            List<TreeNode<IDevice>> _DevicesHaveTopoAddress = aDeviceCollection.FindAll(IDeviceExt.HasTopoAddress);
             if (_DevicesHaveTopoAddress.Count == aDeviceCollection.Count)
             {
-                DeviceNodeCompareByTopoAddress _DeviceCompare = new DeviceNodeCompareByTopoAddress();
-                aDeviceCollection.Sort(_DeviceCompare);
-
+                aDeviceCollection.Sort(new DeviceNodeCompareByTopoAddress());
             }
         }
 
