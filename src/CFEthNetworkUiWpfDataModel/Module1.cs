@@ -340,9 +340,8 @@ namespace CFEthNetworkUiWpfDataModel
         public IEnumerable<T> Flatten()
         {
             List<T> lFlattenedList = new List<T>();
-            Action<T> lActionAddToList = lFlattenedList.Add;
 
-            this.Traverse(lActionAddToList);
+            this.Traverse(lFlattenedList.Add);
             return lFlattenedList;
         }
     }
@@ -418,13 +417,10 @@ namespace CFEthNetworkUiWpfDataModel
         /// </summary>
         public static List<TreeNode<IDevice>> GetDeviceCollection()
         {
-            Action<List<TreeNode<IDevice>>> lActionDevicesFlattening;
-
-            DeviceNodeCompareByTopoAddress lDeviceNodeCompareObj = new DeviceNodeCompareByTopoAddress();
-            sDeviceCollection.Sort(lDeviceNodeCompareObj);
+            sDeviceCollection.Sort(new DeviceNodeCompareByTopoAddress());
 
             // Flattening the list of device node
-            lActionDevicesFlattening = DevicesFlattening;
+            Action<List<TreeNode<IDevice>>> lActionDevicesFlattening = DevicesFlattening;
             foreach (var deviceNodesList in sDeviceCollection)
             {
                 deviceNodesList.Traverse(lActionDevicesFlattening);
@@ -537,10 +533,7 @@ namespace CFEthNetworkUiWpfDataModel
         private static TreeNode<IDevice> GetDeviceNode(string aDeviceId)
         {
             TreeNode<IDevice> lCurrent;
-            Predicate<IDevice> lPredicate;
-
-            DeviceIdChecker lIdChecker = new DeviceIdChecker(aDeviceId);
-            lPredicate = lIdChecker.GetPredicate();
+            Predicate<IDevice> lPredicate = new DeviceIdChecker(aDeviceId).GetPredicate();
 
             foreach (var lTreeNode in sDeviceCollection)
             {
@@ -567,10 +560,7 @@ namespace CFEthNetworkUiWpfDataModel
 
             if (!string.IsNullOrEmpty(aParentId))
             {
-                Predicate<IDevice> lPredicate;
-
-                DeviceIdChecker lIdChecker = new DeviceIdChecker(aParentId);
-                lPredicate = lIdChecker.GetPredicate();
+                Predicate<IDevice> lPredicate = new DeviceIdChecker(aParentId).GetPredicate();
 
                 foreach (var lTreeNode in sDeviceCollection)
                 {
