@@ -1,5 +1,5 @@
 // Plays the host: starts the stand-in host, registers the screens' callbacks (printing what they
-// get), builds a small network and walks through the model's jobs.
+// get), builds a small network and walks through what the model does.
 using System;
 using System.Collections.Generic;
 using System.Linq;
